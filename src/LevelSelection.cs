@@ -66,6 +66,16 @@ public class LevelSelection : MonoBehaviour {
 
 	void Update () 
 	{
+		if(levels.transform.localPosition.x >= -58.51f)
+		{
+			if(levels.transform.localPosition.x <= 0)
+			{
+				// The strip scrolls at 40 units per second per unit of "xaxis". Start sets "xaxis"
+				// to 0, so the strip stays still until it changes.
+				levels.transform.Translate(PlayerPrefs.GetFloat("xaxis") * Time.deltaTime * 40, 0 , 0);
+			}
+		}
+
 		// The scrolling strip is clamped to local x from -58.51 to 0.
 		if(levels.transform.localPosition.x <= -58.51f)
 		{
@@ -75,17 +85,6 @@ public class LevelSelection : MonoBehaviour {
 		if(levels.transform.localPosition.x >= 0)
 		{
 			levels.transform.localPosition = new Vector3(0 , levels.transform.localPosition.y , levels.transform.localPosition.z);
-		}
-
-
-		if(levels.transform.localPosition.x >= -58.51f)
-		{
-			if(levels.transform.localPosition.x <= 0)
-			{
-				// The strip scrolls at 40 units per second per unit of "xaxis". Start sets "xaxis"
-				// to 0, so the strip stays still until it changes.
-				levels.transform.Translate(PlayerPrefs.GetFloat("xaxis") * Time.deltaTime * 40, 0 , 0);
-			}
 		}
 		// Clicks count only when the ray hits a collider. Press handles levels, back and next, and
 		// release handles back and the lock dialog's OK.
