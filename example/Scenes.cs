@@ -37,11 +37,10 @@ public static class Scenes
 		return o;
 	}
 
-	static GameObject Crate(string name, string tag, float x, float z)
+	static void Crate(string name, string tag, float x, float z)
 	{
 		GameObject o = Solid(name, tag, x, 0, z);
 		o.AddComponent<Rigidbody>().isKinematic = true;
-		return o;
 	}
 
 	// The Level_Manager object: its panels and loading start hidden.
@@ -93,8 +92,8 @@ public static class Scenes
 		}
 		Horse_Trigger_Collider rider = horse.AddComponent<Horse_Trigger_Collider>();
 		rider.exp = Make("explosion", null, false);
-		rider.box = Make("box", canvas.transform, false);
-		rider.metal = Make("metal", canvas.transform, false);
+		rider.box = Make("box", null, false);
+		rider.metal = Make("metal", null, false);
 		rider.controls = Make("controls");
 		rider.controls.AddComponent<AudioSource>().enabled = false;
 		rider.canvas = canvas;

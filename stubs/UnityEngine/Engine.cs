@@ -11,7 +11,7 @@ namespace UnityEngine
 	public static class Engine
 	{
 		public static float step = 1f / 64;
-		internal static List<GameObject> objects = new List<GameObject>();
+		internal static List<GameObject> objects = new();
 		internal static string pending;
 		static int frame;
 		internal static List<(string name, Action build)> scenes = new();
@@ -167,7 +167,7 @@ namespace UnityEngine
 	{
 		public string tag = "Untagged";
 		public Transform transform;
-		internal List<Component> components = new List<Component>();
+		internal List<Component> components = new();
 
 		public GameObject(string name)
 		{
@@ -208,7 +208,7 @@ namespace UnityEngine
 	public class Transform : Component
 	{
 		public Transform parent { get; private set; }
-		internal List<Transform> children = new List<Transform>();
+		internal List<Transform> children = new();
 		public Vector3 localPosition;
 		public Quaternion localRotation = Quaternion.identity;
 

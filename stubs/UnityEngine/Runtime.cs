@@ -15,8 +15,8 @@ namespace UnityEngine
 
 	public static class PlayerPrefs
 	{
-		static Dictionary<string, int> ints = new Dictionary<string, int>();
-		static Dictionary<string, float> floats = new Dictionary<string, float>();
+		static Dictionary<string, int> ints = new();
+		static Dictionary<string, float> floats = new();
 
 		public static int GetInt(string key) => ints.GetValueOrDefault(key);
 		public static float GetFloat(string key) => floats.GetValueOrDefault(key);
@@ -73,7 +73,7 @@ namespace UnityEngine
 	public static class Input
 	{
 		public static Vector3 mousePosition;
-		public static HashSet<KeyCode> held = new HashSet<KeyCode>();
+		public static HashSet<KeyCode> held = new();
 		public static bool pressed;
 		public static bool released;
 
@@ -84,7 +84,7 @@ namespace UnityEngine
 
 	public static class Debug
 	{
-		public static List<string> printed = new List<string>();
+		public static List<string> printed = new();
 
 		public static void Log(object message)
 		{
