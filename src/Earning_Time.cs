@@ -20,7 +20,7 @@ public class Earning_Time : MonoBehaviour {
 
 		// Shows the score and time that the level scene wrote to "earn" and "waqt".
 		int money = PlayerPrefs.GetInt("earn");
-		earn.text = money.ToString();;
+		earn.text = money.ToString();
 		int waqt = PlayerPrefs.GetInt("waqt");
 		print(waqt);
 		time.text = waqt.ToString() + " Sec"; 
