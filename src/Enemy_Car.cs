@@ -16,7 +16,7 @@ public class Enemy_Car : MonoBehaviour {
 	public Transform[] wheels;
 
 	bool flag;
-	float reser;
+	float saved_speed;
 
 	// Use this for initialization
 	void Start () 
@@ -61,12 +61,12 @@ public class Enemy_Car : MonoBehaviour {
 		// Only a positive speed is saved, so move_m restores a moving value.
 		if(speed>0)
 		{
-			reser = speed;
+			saved_speed = speed;
 		}
 	}
 
 	public void move_m()
 	{
-		speed = reser;
+		speed = saved_speed;
 	}
 }
