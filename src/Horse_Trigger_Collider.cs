@@ -24,7 +24,7 @@ public class Horse_Trigger_Collider : MonoBehaviour {
 	public AudioClip ehh;
 	AudioSource source;
 	public float vol;
-	bool cond;
+	bool popup_shown;
 	// Use this for initialization
 	void Awake () 
 	{
@@ -72,11 +72,11 @@ public class Horse_Trigger_Collider : MonoBehaviour {
 				canvas.transform.GetChild(10).gameObject.SetActive(true);
 				controls.SetActive(false);
 			}
-			// cond blocks another popup until wait clears it after 1 s, so rapid hits show a
+			// popup_shown blocks another popup until wait clears it after 1 s, so rapid hits show a
 			// single popup.
-			if(cond == false)
+			if(popup_shown == false)
 			{
-				cond = true;
+				popup_shown = true;
 				metal.gameObject.SetActive(true);
 				StartCoroutine("wait");
 			}
@@ -97,9 +97,9 @@ public class Horse_Trigger_Collider : MonoBehaviour {
 				controls.SetActive(false);
 			}
 
-			if(cond == false)
+			if(popup_shown == false)
 			{
-				cond = true;
+				popup_shown = true;
 				box.gameObject.SetActive(true);
 				StartCoroutine("wait");
 			}
@@ -123,7 +123,7 @@ public class Horse_Trigger_Collider : MonoBehaviour {
 	IEnumerator wait ()
 	{
 		yield return new WaitForSeconds (1);
-		cond = false;
+		popup_shown = false;
 		metal.gameObject.SetActive(false);
 		box.gameObject.SetActive(false);
 	}
