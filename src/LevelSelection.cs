@@ -93,12 +93,12 @@ public class LevelSelection : MonoBehaviour {
 		{
 			if(Input.GetMouseButtonDown(0))
 			{
-				buttonUpFunction(hit);
+				buttonDownFunction(hit);
 			}
 
 			if(Input.GetMouseButtonUp(0))
 			{
-				buttonUpExtraFunction(hit);
+				buttonUpFunction(hit);
 			}
 			setButtons();
 		}
@@ -115,7 +115,7 @@ public class LevelSelection : MonoBehaviour {
 		Application.LoadLevel("Level" + levelNum);
 	}
 
-	void buttonUpExtraFunction(RaycastHit mhit)
+	void buttonUpFunction(RaycastHit mhit)
 	{
 		if(mhit.collider.gameObject == backButton.gameObject)
 		{
@@ -129,7 +129,7 @@ public class LevelSelection : MonoBehaviour {
 
 	}
 
-	void buttonUpFunction(RaycastHit mhit)
+	void buttonDownFunction(RaycastHit mhit)
 	{
 		for(int i= 0; i< Levels.Length;i++)
 		{
