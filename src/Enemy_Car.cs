@@ -30,7 +30,7 @@ public class Enemy_Car : MonoBehaviour {
 	{
 		transform.Translate(Vector3.forward * Time.deltaTime * speed);
 		float step = 2.0f * Time.deltaTime;
-		Vector3 targetDir = waypoints.GetChild (i).position - transform.position;
+		Vector3 targetDir = waypoints.GetChild (Mathf.Min (i, waypoints.childCount - 1)).position - transform.position;
 		// The car turns at most step radians per frame toward the current waypoint (2 rad per
 		// second), so it curves rather than snaps.
 		Vector3 newDir = Vector3.RotateTowards (transform.forward, targetDir, step, 100.0f);

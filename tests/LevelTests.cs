@@ -148,6 +148,7 @@ public class LevelTests : GameTest
 		Program.Play(2);
 		Assert.Equal(10.08f, car.transform.position.z, 2);
 		Assert.NotEqual(1, car.wheels[3].localRotation.w, 3);
+		Debug.printed.Clear();
 		Program.Play(20);
 		Assert.Equal(3, Enemy_Car.i);
 		Assert.Equal(0, car.speed);
@@ -155,6 +156,7 @@ public class LevelTests : GameTest
 		Assert.True((at - new Vector3(40, 0, 40)).magnitude < 1.5f);
 		Program.Play(1);
 		Assert.Equal(at, car.transform.position);
+		Assert.DoesNotContain(Debug.printed, line => line.Contains("Exception"));
 	}
 
 	[Fact]

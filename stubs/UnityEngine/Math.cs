@@ -107,4 +107,9 @@ namespace UnityEngine
 	{
 		public Collider collider;
 	}
+
+	public static class Mathf
+	{
+		public static int Min(int a, int b) => Math.Min(a, b);
+	}
 }
