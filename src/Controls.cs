@@ -95,7 +95,7 @@ public class Controls : MonoBehaviour {
 			horse.GetComponent<Animation>().CrossFade("horse_looking_around");
 		}
 		pointerUp = false;
-		GetComponent<AudioSource>().enabled = false;
+		GetComponent<AudioSource>().enabled = pointerLeft || pointerRight;
 	}
 
 	public void OnPointerDown_Down()
@@ -128,7 +128,7 @@ public class Controls : MonoBehaviour {
 			horse.GetComponent<Animation>().CrossFade("horse_looking_around");
 		}
 		pointerLeft = false;
-		GetComponent<AudioSource>().enabled = false;
+		GetComponent<AudioSource>().enabled = pointerUp || pointerDown;
 	}
 
 	public void OnPointerDown_Right()
@@ -146,6 +146,6 @@ public class Controls : MonoBehaviour {
 			horse.GetComponent<Animation>().CrossFade("horse_looking_around");
 		}
 		pointerRight = false;
-		GetComponent<AudioSource>().enabled = false;	
+		GetComponent<AudioSource>().enabled = pointerUp || pointerDown;	
 	}
 }
